@@ -178,10 +178,10 @@ namespace SixMon {
 				aSecuencia[proxBoton.n].BackColor=proxBoton.prevColor;
 			}
 			//Generar la secuencia aleatoria de botones
-			for (int i=0;i<20;i++){
+			for (int i=0;i<aSecuencia.Length;i++){
 				// Buttons may repeat; all twenty steps are drawn up front and each round reveals
 				// one more.
-				aSecuencia[i]=aBotones[rnd.Next(0,6)];
+				aSecuencia[i]=aBotones[rnd.Next(0,aBotones.Length)];
 			}
 			//Reseteo del número de nodo
 			proxBoton.n=0;
